@@ -1,0 +1,39 @@
+namespace GoogleMobileAds.Common
+{
+    using System;
+
+    using GoogleMobileAds.Api;
+
+    /// <summary>
+    /// Platform native express implementation. Load results and user interaction are reported
+    /// through these events.
+    /// </summary>
+    internal interface INativeExpressAdClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        event EventHandler<EventArgs> OnAdOpening;
+
+        event EventHandler<EventArgs> OnAdClosed;
+
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        /// <summary>
+        /// The two overloads place the ad either at a preset screen anchor or at explicit x and y
+        /// coordinates.
+        /// </summary>
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position);
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y);
+
+        void LoadAd(AdRequest request);
+
+        void ShowNativeExpressAdView();
+
+        void HideNativeExpressAdView();
+
+        void DestroyNativeExpressAdView();
+    }
+}
