@@ -868,7 +868,8 @@ public class AnimalGamePlayControl : MonoBehaviour {
 			}
 		}
 		
-		return false;
+		// An empty board counts as found, so a cleared level is never shuffled.
+		return cntItem == 0;
 	}
 	
 	// Seaching One Item Has Parth
@@ -972,7 +973,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 	// Directional Move Item
 	void _AutoMoveDirection(Vector2 pos1, Vector2 pos2) {
 		
-		if (curLevel.directionType == LevelDetailScript.DirectionMove.Nothing) {
+		if (curLevel.directionType == LevelDetailScript.DirectionMove.None) {
 			return;
 		}
 		
