@@ -55,7 +55,7 @@ public static class Host {
 		tile.gameObject.SendMessage("OnPress");
 		tile.gameObject.SendMessage("OnPress");
 		tile.gameObject.SendMessage("OnClick");
-		Engine.Frame();
+		_Frame();
 		return true;
 	}
 
@@ -67,13 +67,23 @@ public static class Host {
 			return false;
 		}
 		button.target.SendMessage(button.handler, button.gameObject);
-		Engine.Frame();
+		_Frame();
 		return true;
 	}
 
 	public static void Key(KeyCode key) {
 		Engine.keyUp = key;
+		_Frame();
+	}
+
+	/// <summary>
+	/// Runs one frame, and one more when it asked for another scene, so that the screen shows it.
+	/// </summary>
+	static void _Frame() {
 		Engine.Frame();
+		if (Engine.levelToLoad >= 0) {
+			Engine.Frame();
+		}
 	}
 
 	/// <summary>
