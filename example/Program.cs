@@ -10,8 +10,8 @@ using UnityEngine;
 public static class Host {
 
 	public static void Main(string[] args) {
-		Start(args.Length > 0 ? args[0] : "game.prefs");
 		Console.WriteLine("Commands: wait SECONDS, tap ROW COL, click NAME, key Escape");
+		Start(args.Length > 0 ? args[0] : "game.prefs");
 		Console.Write(Screen());
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {

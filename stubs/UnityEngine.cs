@@ -20,7 +20,30 @@ namespace UnityEngine
 
 		public static implicit operator bool (Object o)
 		{
-			return o != null && !o.destroyed;
+			return (object)o != null && !o.destroyed;
+		}
+
+		/// <summary>
+		/// A destroyed object equals null, as in the engine.
+		/// </summary>
+		public static bool operator == (Object a, Object b)
+		{
+			return (object)a == (object)b || !a && !b;
+		}
+
+		public static bool operator != (Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals (object o)
+		{
+			return base.Equals (o);
+		}
+
+		public override int GetHashCode ()
+		{
+			return base.GetHashCode ();
 		}
 
 		/// <summary>
