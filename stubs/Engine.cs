@@ -11,6 +11,13 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
+		private class Routine
+		{
+			public MonoBehaviour owner;
+			public IEnumerator body;
+			public float resumeAt;
+		}
+
 		public static float step = 0.05f;
 		public static int frame;
 		public static bool quit;
@@ -20,8 +27,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>> ();
 		public static List<Transform> roots = new List<Transform> ();
 		internal static List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>> ();
-		private static List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>> ();
-		private static Dictionary<IEnumerator, float> resumeAt = new Dictionary<IEnumerator, float> ();
+		private static List<Routine> routines = new List<Routine> ();
 		private static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
 
 		/// <summary>
@@ -69,9 +75,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in _Active ().Where (started.Contains).ToList ())
 				if (_IsActive (b))
 					Call (b, "Update", null);
-			foreach (var r in routines.ToList ())
-				if (resumeAt [r.Value] <= Time.time + 0.001f)
-					_Resume (r.Key, r.Value);
+			foreach (Routine r in routines.ToList ())
+				if (r.resumeAt <= Time.time + 0.001f)
+					_Resume (r);
 			foreach (var d in destroys.Where (d => d.Key <= Time.time + 0.001f).ToList ()) {
 				destroys.Remove (d);
 				if (d.Value is GameObject go) {
@@ -90,10 +96,11 @@ namespace UnityEngine
 				Frame ();
 		}
 
-		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator routine)
+		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator body)
 		{
-			routines.Add (new KeyValuePair<MonoBehaviour, IEnumerator> (owner, routine));
-			_Resume (owner, routine);
+			var routine = new Routine { owner = owner, body = body };
+			routines.Add (routine);
+			_Resume (routine);
 		}
 
 		/// <summary>
@@ -112,24 +119,26 @@ namespace UnityEngine
 			}
 		}
 
-		private static void _Resume (MonoBehaviour owner, IEnumerator routine)
+		/// <summary>
+		/// Runs a coroutine to its next yield, or drops it when it ends or its object is gone or
+		/// inactive.
+		/// </summary>
+		private static void _Resume (Routine routine)
 		{
-			var entry = new KeyValuePair<MonoBehaviour, IEnumerator> (owner, routine);
 			bool running = false;
-			if (owner && owner.gameObject.activeInHierarchy) {
+			if (routine.owner && routine.owner.gameObject.activeInHierarchy) {
 				try {
-					running = routine.MoveNext ();
+					running = routine.body.MoveNext ();
 				} catch (Exception e) {
 					Debug.Log ("Exception: " + e);
 				}
 			}
 			if (!running) {
-				routines.Remove (entry);
-				resumeAt.Remove (routine);
+				routines.Remove (routine);
 				return;
 			}
-			var wait = routine.Current as WaitForSeconds;
-			resumeAt [routine] = Time.time + (wait != null ? wait.seconds : step);
+			var wait = routine.body.Current as WaitForSeconds;
+			routine.resumeAt = Time.time + (wait != null ? wait.seconds : step);
 		}
 
 		private static bool _IsActive (MonoBehaviour b)
@@ -149,7 +158,6 @@ namespace UnityEngine
 			roots.Clear ();
 			destroys.Clear ();
 			routines.Clear ();
-			resumeAt.Clear ();
 			started.Clear ();
 		}
 	}
