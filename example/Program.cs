@@ -8,9 +8,10 @@ using UnityEngine;
 /// and time, and prints what a player would see.
 /// </summary>
 public static class Host {
+	const string COMMANDS = "Commands: wait SECONDS, tap ROW COL, click NAME, key Escape";
 
 	public static void Main(string[] args) {
-		Console.WriteLine("Commands: wait SECONDS, tap ROW COL, click NAME, key Escape");
+		Console.WriteLine(COMMANDS);
 		Start(args.Length > 0 ? args[0] : "game.prefs");
 		Console.Write(Screen());
 		string line;
@@ -25,7 +26,7 @@ public static class Host {
 			} else if (words.Length == 2 && words[0] == "key" && Enum.TryParse(words[1], out KeyCode key)) {
 				Key(key);
 			} else {
-				Console.WriteLine("Commands: wait SECONDS, tap ROW COL, click NAME, key Escape");
+				Console.WriteLine(COMMANDS);
 				continue;
 			}
 			Console.Write(Screen());
@@ -111,11 +112,12 @@ public static class Host {
 		AnimalGamePlayControl game = AnimalGamePlayControl.instance;
 		if (_BoardShown()) {
 			LevelDetailScript level = game.listLevel[game.idxTestLevel];
+			ItemScripts[] tiles = _Tiles();
 			screen.AppendLine("    |" + string.Concat(Enumerable.Range(1, level.col).Select(y => y.ToString().PadLeft(4))));
 			for (int x = level.row; x >= 1; x--) {
 				screen.Append(x.ToString().PadLeft(3) + " |");
 				for (int y = 1; y <= level.col; y++) {
-					ItemScripts tile = _Tiles().FirstOrDefault(t => t.GetPos().x == x && t.GetPos().y == y);
+					ItemScripts tile = tiles.FirstOrDefault(t => t.GetPos().x == x && t.GetPos().y == y);
 					string cell = tile == null ? "." : tile.name + (tile.selectedObj.activeSelf ? "*" : tile.GetComponent<UISprite>().enabled ? "" : "!");
 					screen.Append(cell.PadLeft(4));
 				}
