@@ -119,9 +119,9 @@ public static class Scenes {
 		game.loadingWindow = loading.gameObject;
 
 		game.listLevel = new[] {
-			_Level(0, 2, 4, 2, 1f, LevelDetailScript.DirectionMove.None),
-			_Level(1, 4, 4, 3, 2f, LevelDetailScript.DirectionMove.BotToTop),
-			_Level(2, 4, 6, 5, 3f, LevelDetailScript.DirectionMove.LeftToRight)
+			_Level(0, 2, 4, 2, 1f, 2f, LevelDetailScript.DirectionMove.None),
+			_Level(1, 4, 4, 3, 2f, 2f, LevelDetailScript.DirectionMove.BotToTop),
+			_Level(2, 4, 6, 5, 3f, 8f, LevelDetailScript.DirectionMove.LeftToRight)
 		};
 
 		game.items = new ItemDetailScript();
@@ -139,13 +139,14 @@ public static class Scenes {
 		game.pointPrefab = Engine.Prefab(_Add<UISprite>("Point", null).gameObject);
 	}
 
-	static LevelDetailScript _Level(int level, int row, int col, int unlockItem, float maxTime, LevelDetailScript.DirectionMove direction) {
+	static LevelDetailScript _Level(int level, int row, int col, int unlockItem, float maxTime, float bonnusTimes, LevelDetailScript.DirectionMove direction) {
 		LevelDetailScript detail = new LevelDetailScript();
 		detail.level = level;
 		detail.row = row;
 		detail.col = col;
 		detail.unlockItem = unlockItem;
 		detail.maxTime = maxTime;
+		detail.bonnusTimes = bonnusTimes;
 		detail.directionType = direction;
 		return detail;
 	}

@@ -85,16 +85,20 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		_SetCurrentLevel(idxTestLevel);
 		_ResetNewLevel();
 		
+		// A saved board that was paused after its last pair is checked for the win.
+		if (listItems.GetComponentsInChildren<ItemScripts>().Length == 0) {
+			StartCoroutine(_CheckWin());
+		}
 	}
 	
 	private void _TurnOnOffSound() {
 		int soundState = PlayerPrefs.GetInt("LockSound");
 		
 		if (soundState == 1) {
-			// Turn Off Sound in Game
+			// Turn On Sound in Game
 			_TurnOnOrOffAudioSource(1);
 		} else {
-			// Turn On Sound in Game
+			// Turn Off Sound in Game
 			_TurnOnOrOffAudioSource(0);
 		}
 	}
@@ -467,7 +471,8 @@ public class AnimalGamePlayControl : MonoBehaviour {
 	
 	/// <summary>
 	/// The wait lets tile destruction finish before the remaining items are counted. A pause, or a
-	/// failed level, in the meantime stops the completed screen from showing.
+	/// failed level, in the meantime stops the completed screen from showing; resuming an empty
+	/// board checks again.
 	/// </summary>
 	IEnumerator _CheckWin() {
 		
@@ -507,6 +512,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
         curLevel.unlockItem = listLevel[idx].unlockItem;
 
         curLevel.maxTime = listLevel[idx].maxTime;
+        curLevel.bonnusTimes = listLevel[idx].bonnusTimes;
         curLevel.directionType = listLevel[idx].directionType;
 		
 		// Save Idx New Level
@@ -688,7 +694,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		
 		failedGame.txtTitle.text = "Failed Level " + tmpLevel;
 		failedGame.txtScore.text = "Score: " + hudGame.score;
-		failedGame.txtDescription.text = "Current level: " + tmpLevel + "\nRow: " + listLevel[levelIdx].row + "\nCollumn: " + listLevel[levelIdx].col+ "\nUnlock Items: " + listLevel[levelIdx].unlockItem + "\n";
+		failedGame.txtDescription.text = "Current level: " + tmpLevel + "\nRow: " + listLevel[levelIdx].row + "\nCollumn: " + listLevel[levelIdx].col+ "\nUnlock Items: " + curLevel.unlockItem + "\n";
 		
 		isPause = true;
 	}
@@ -742,6 +748,11 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		hudGame.hudWindow.SetActive(true);
 		pausedGame.pausedWindow.SetActive(false);
         GoogleMobileAdsScript.HideBanner();
+		
+		// A win check skipped while paused runs again.
+		if (listItems.GetComponentsInChildren<ItemScripts>().Length == 0) {
+			StartCoroutine(_CheckWin());
+		}
 	}
 	
 	public void BtnClickReplay() {

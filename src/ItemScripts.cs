@@ -36,9 +36,11 @@ public class ItemScripts : MonoBehaviour {
 		void OnPress ()
 		{
 				// NGUI sends OnPress on both press and release. isPressed stops the release from
-				// selecting the item again until OnClick clears it.
-				if (isPressed)
+				// selecting the item again, and the release clears it.
+				if (isPressed) {
+						isPressed = false;
 						return;
+				}
 				isPressed = true;
 				ToggleSelected (true);
 				AnimalGamePlayControl.instance._SelectOneItem (this.gameObject);

@@ -147,6 +147,9 @@ public class JobTests : Play {
 	public void CompletedLevelSavesAndNextLoadsTheNextLevel() {
 		Continue(1, ". . . . / . . . . / . . . . / . 0 0 .");
 		Match(1, 2, 1, 3);
+		Host.Click("BtnClickPause");
+		Engine.Wait(3f);
+		Host.Click("BtnClickContinuePause");
 		Engine.Wait(3f);
 		Shows("Title: Completed Level 2", "Score: Score: 10", "Description: Next level: 3 | Row: 4 | Collumn: 6 | Unlock Items: 5 | ");
 		Assert.Equal(new[] { 2, 6, 6, 2, 10 }, new[] { "PassLevel", "Search", "Swap", "BestPassLevel", "BestScore" }.Select(PlayerPrefs.GetInt));
