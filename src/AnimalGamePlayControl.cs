@@ -1386,7 +1386,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 				_checkLineY((int)pMin.x, (int)pMax.x, y) && 
 				_checkLineX((int)pMax.y - 1, y, (int)pMax.x) ) {
 				
-				_ResetPath(4, pMin, new Vector2(pMin.x, (float)y), new Vector2(pMax.x, (float)y), pMax );
+				_ResetPath(4, pMin, new Vector2(pMin.x, y), new Vector2(pMax.x, y), pMax );
 				return true;
 			}
 		}
@@ -1429,7 +1429,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 				_checkLineX((int)pMin.y, (int)pMax.y, x) && 
 				_checkLineY((int)pMax.x - 1, x, (int)pMax.y) ) {
 				
-				_ResetPath(4, pMin, new Vector2((float)x, pMin.y), new Vector2((float)x, pMax.y), pMax );
+				_ResetPath(4, pMin, new Vector2(x, pMin.y), new Vector2(x, pMax.y), pMax );
 				return true;
 			}
 		}
