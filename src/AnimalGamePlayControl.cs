@@ -238,7 +238,6 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		
 		int x , y;
 		int cnt = 0;
-		int i = curLevel.unlockItem;
 		
 		curLevel.map = new int[curLevel.row][];
 		for (x = 0; x < curLevel.row; x++) {
@@ -258,7 +257,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 					
 					// The counter moves on for every cell visited, border cells included. Because
 					// of that, which types sit in which pair depends on the grid width.
-					if (cnt >= i ) {
+					if (cnt >= curLevel.unlockItem) {
 						cnt = 0;
 					} else {
 						cnt++;
@@ -687,14 +686,13 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		_DeleteAllItems();
 		
 		int tmpLevel = curLevel.level + 1;
-		int levelIdx = tmpLevel - 1;
 		
 		failedGame.failedWindow.SetActive(true);
 		hudGame.hudWindow.SetActive(false);
 		
 		failedGame.txtTitle.text = "Failed Level " + tmpLevel;
 		failedGame.txtScore.text = "Score: " + hudGame.score;
-		failedGame.txtDescription.text = "Current level: " + tmpLevel + "\nRow: " + listLevel[levelIdx].row + "\nCollumn: " + listLevel[levelIdx].col+ "\nUnlock Items: " + curLevel.unlockItem + "\n";
+		failedGame.txtDescription.text = "Current level: " + tmpLevel + "\nRow: " + listLevel[curLevel.level].row + "\nCollumn: " + listLevel[curLevel.level].col+ "\nUnlock Items: " + curLevel.unlockItem + "\n";
 		
 		isPause = true;
 	}
@@ -891,8 +889,7 @@ public class AnimalGamePlayControl : MonoBehaviour {
 		int x1 = (int)p1.x;
 		int y1 = (int)p1.y;
 		
-		int type = DEFAULT_MIN;
-		type = curLevel.map[x1][y1];
+		int type = curLevel.map[x1][y1];
 		
 		Vector2 p2 = new Vector2(DEFAULT_MIN, DEFAULT_MIN);
 		
@@ -1682,9 +1679,6 @@ public class AnimalGamePlayControl : MonoBehaviour {
 			int tmpX = (int)(-(CellWidth * ((curLevel.col - 1) / 2.0f)) );
 			int tmpY = (int)(-(CellHeight * (curLevel.row / 2.0f)) );
 			
-			float width = CellWidth;
-			float height = CellHeight;
-			
 			// Each segment gets two end markers and one bar. All of them are destroyed after 0.3
 			// s.
 			for (int i = 0; i < pathResult.Length - 1; i++) {
@@ -1698,8 +1692,8 @@ public class AnimalGamePlayControl : MonoBehaviour {
 				
 				UISprite sTmp = path_beginPos.GetComponent<UISprite>();
 				sTmp.MakePixelPerfect();
-				sTmp.width = (int) width / 3;
-				sTmp.height = (int) height / 3;
+				sTmp.width = (int) CellWidth / 3;
+				sTmp.height = (int) CellHeight / 3;
 				sTmp.CalculateBounds();
 				
 				if(firstItem) {
@@ -1712,8 +1706,8 @@ public class AnimalGamePlayControl : MonoBehaviour {
 				
 				sTmp = path_endPos.GetComponent<UISprite>();
 				sTmp.MakePixelPerfect();
-				sTmp.width = (int) width / 3;
-				sTmp.height = (int) height / 3;
+				sTmp.width = (int) CellWidth / 3;
+				sTmp.height = (int) CellHeight / 3;
 				sTmp.CalculateBounds();
 				
 				if(firstItem) {
@@ -1731,11 +1725,11 @@ public class AnimalGamePlayControl : MonoBehaviour {
 				// Same column means a vertical bar whose length spans the rows. The extra 10 units
 				// cover the gap at the joints.
 				if (pathResult[i].y == pathResult[i+1].y) {
-					sTmp.width = (int) width / 12;
-					sTmp.height = (int) (height * System.Math.Abs(pathResult[i].x - pathResult[i+1].x)) + 10;
+					sTmp.width = (int) CellWidth / 12;
+					sTmp.height = (int) (CellHeight * System.Math.Abs(pathResult[i].x - pathResult[i+1].x)) + 10;
 				} else {
-					sTmp.width = (int) (width * System.Math.Abs(pathResult[i].y - pathResult[i+1].y)) + 10;
-					sTmp.height = (int) (height / 10);
+					sTmp.width = (int) (CellWidth * System.Math.Abs(pathResult[i].y - pathResult[i+1].y)) + 10;
+					sTmp.height = (int) (CellHeight / 10);
 				}
 				
 				sTmp.CalculateBounds();
